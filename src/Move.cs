@@ -224,6 +224,20 @@ public class Move : MonoBehaviour
         // and fast-forward speeds it up.
         InvokeRepeating("skill_timer", 0f, 1f);
     }
+    /// <summary>
+    /// Keeps the ground point under a tap in click, which point_clicked and area_clicked read.
+    /// </summary>
+    void Update()
+    {
+        if (Input.GetMouseButtonDown(0))
+        {
+            RaycastHit hit;
+            if (Physics.Raycast(Camera.main.ScreenPointToRay(Input.mousePosition), out hit))
+            {
+                click = hit.point;
+            }
+        }
+    }
     void call_char()
     {
         // This reads point_colored[0..2], so it needs move_point to have filled those slots. point

@@ -301,6 +301,7 @@ public class e_point : MonoBehaviour
                 }
                 else
                 {
+                    allow_click();
                     canv_onplay.SetActive(false);
                     canv_wave.SetActive(true);
                     num_wave.text = waves.ToString();
@@ -1563,6 +1564,7 @@ public class e_point : MonoBehaviour
             }
             else //sebelum press play
             {
+                allow_click();
                 canv_onplay.SetActive(false);
                 canv_wave.SetActive(true);
                 num_wave.text = "1";
@@ -1584,6 +1586,7 @@ public class e_point : MonoBehaviour
                     }
             else //sebelum press play
             {
+                allow_click();
                 canv_onplay.SetActive(false);
                 canv_wave.SetActive(true);
                 num_wave.text = "2";
@@ -1613,6 +1616,7 @@ public class e_point : MonoBehaviour
             }
             else //sebelum pressplay
             {
+                allow_click();
                 canv_onplay.SetActive(false);
                 canv_wave.SetActive(true);
                 num_wave.text = "3";
@@ -1641,6 +1645,7 @@ public class e_point : MonoBehaviour
             }
             else //sebelum press play
             {
+                allow_click();
                 canv_onplay.SetActive(false);
                 canv_wave.SetActive(true);
                 num_wave.text = "4";
@@ -1669,6 +1674,7 @@ public class e_point : MonoBehaviour
             }
             else //sebelum press play
             {
+                allow_click();
                 canv_onplay.SetActive(false);
                 canv_wave.SetActive(true);
                 num_wave.text = "5";
@@ -1697,6 +1703,7 @@ public class e_point : MonoBehaviour
             }
             else //sebelum press play
             {
+                allow_click();
                 canv_onplay.SetActive(false);
                 canv_wave.SetActive(true);
                 num_wave.text = "Final";
@@ -1918,6 +1925,7 @@ public class e_point : MonoBehaviour
             }
             else //sebelum press play
             {
+                allow_click();
                 canv_onplay.SetActive(false);
                 canv_wave.SetActive(true);
                 num_wave.text = "1";
@@ -1940,6 +1948,7 @@ public class e_point : MonoBehaviour
             }
             else //sebelum press play
             {
+                allow_click();
                 canv_onplay.SetActive(false);
                 canv_wave.SetActive(true);
                 num_wave.text = "2";
@@ -1968,6 +1977,7 @@ public class e_point : MonoBehaviour
             }
             else //sebelum pressplay
             {
+                allow_click();
                 canv_onplay.SetActive(false);
                 canv_wave.SetActive(true);
                 num_wave.text = "3";
@@ -1998,6 +2008,7 @@ public class e_point : MonoBehaviour
             }
             else //sebelum press play
             {
+                allow_click();
                 canv_onplay.SetActive(false);
                 canv_wave.SetActive(true);
                 num_wave.text = "4";
@@ -2026,6 +2037,7 @@ public class e_point : MonoBehaviour
             }
             else //sebelum press play
             {
+                allow_click();
                 canv_onplay.SetActive(false);
                 canv_wave.SetActive(true);
                 num_wave.text = "5";
@@ -2053,6 +2065,7 @@ public class e_point : MonoBehaviour
             }
             else //sebelum press play
             {
+                allow_click();
                 canv_onplay.SetActive(false);
                 canv_wave.SetActive(true);
                 num_wave.text = "Final";
@@ -2312,6 +2325,7 @@ public class e_point : MonoBehaviour
             }
             else //sebelum press play
             {
+                allow_click();
                 canv_onplay.SetActive(false);
                 canv_wave.SetActive(true);
                 num_wave.text = "1";
@@ -2336,6 +2350,7 @@ public class e_point : MonoBehaviour
             }
             else //sebelum press play
             {
+                allow_click();
                 canv_onplay.SetActive(false);
                 canv_wave.SetActive(true);
                 num_wave.text = "2";
@@ -2366,6 +2381,7 @@ public class e_point : MonoBehaviour
             }
             else //sebelum pressplay
             {
+                allow_click();
                 canv_onplay.SetActive(false);
                 canv_wave.SetActive(true);
                 num_wave.text = "3";
@@ -2397,6 +2413,7 @@ public class e_point : MonoBehaviour
             }
             else //sebelum press play
             {
+                allow_click();
                 canv_onplay.SetActive(false);
                 canv_wave.SetActive(true);
                 num_wave.text = "4";
@@ -2427,6 +2444,7 @@ public class e_point : MonoBehaviour
             }
             else //sebelum press play
             {
+                allow_click();
                 canv_onplay.SetActive(false);
                 canv_wave.SetActive(true);
                 num_wave.text = "5";
@@ -2455,6 +2473,7 @@ public class e_point : MonoBehaviour
             }
             else //sebelum press play
             {
+                allow_click();
                 canv_onplay.SetActive(false);
                 canv_wave.SetActive(true);
                 // The sixth wave is labelled 6, not "Final", because level7 reuses this method and
@@ -2760,6 +2779,7 @@ public class e_point : MonoBehaviour
             }
             else //sebelum press play
             {
+                allow_click();
                 canv_onplay.SetActive(false);
                 canv_wave.SetActive(true);
                 num_wave.text = "Final";

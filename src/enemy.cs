@@ -83,7 +83,7 @@ public class enemy : MonoBehaviour
                 // Slow ends at once when the slow position's z equals this exact value; otherwise
                 // the agent runs at half its base speed until it comes within 3.2 units of that
                 // position.
-                if (Move.slowmo_pos.z==220.297)
+                if (Move.slowmo_pos.z==220.297f)
                 {
                     anim.SetBool("slowed",false);
                 }
@@ -180,6 +180,10 @@ public class enemy : MonoBehaviour
         sek_stunt = false;
         anim.SetBool("stunt", false);
     }
+    void anim_char_list()
+    {
+        e_point.enm_animators[index] = anim;
+    }
     void unshow_bar()
     {
         e_point.enm_healthbar[index].SetActive(false);
@@ -232,7 +236,7 @@ public class enemy : MonoBehaviour
     }
     void damage()
     {
-        float damage = damage_num + e_point.enemy_health_upg[int.Parse(transform.GetChild(0).name)];
+        float damage = damage_num + e_point.enemy_attak_upg[int.Parse(transform.GetChild(0).name)];
         att_controll = 0;
         // The hit lands only if, 1.1 s later, the enemy is in an attack state, the forward ray
         // last saw a Player, and the nearest character is closer than 4 units.

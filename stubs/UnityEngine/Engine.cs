@@ -570,7 +570,8 @@ namespace UnityEngine
             switch (value)
             {
                 case null:
-                    return null;
+                case string _:
+                    return value;
                 case Object o:
                     return map.TryGetValue(o, out var mapped) ? mapped : o;
                 case Array a when a.Rank == 1:
@@ -598,7 +599,7 @@ namespace UnityEngine
             {
                 foreach (var f in t.GetFields(members))
                 {
-                    if ((f.Attributes & FieldAttributes.NotSerialized) == 0)
+                    if (!f.IsDefined(typeof(NonSerializedAttribute), false))
                     {
                         f.SetValue(clone, copy_value(f.GetValue(value), map));
                     }
