@@ -1,0 +1,149 @@
+using System.Linq;
+using UnityEngine;
+using Xunit;
+
+// J3 to J6: selecting and moving heroes, heroes and enemies fighting, energy pickups.
+public class combat_tests
+{
+    [Fact]
+    public void a_tap_on_a_hero_selects_it_and_a_tap_on_a_free_point_walks_it_there()
+    {
+        game.start(2);
+        game.press("play");
+        game.run(0.2f);
+        var blue = GameObject.Find("blue").transform;
+
+        game.tap_point(2);
+        Assert.True(game.shown("mage_pic(Clone)"));
+        Assert.False(game.shown("mm_pic(Clone)"));
+        Assert.Equal(level_scene.hero_points[2], blue.position);
+
+        game.tap_point(5);
+        Assert.Equal(2, Move.char_dex[5]);
+        Assert.Equal(-1, Move.char_dex[2]);
+        Assert.Equal(level_scene.hero_points[5], blue.position);
+        game.run(5);
+        Assert.Equal(level_scene.hero_points[5], game.at(2));
+        Assert.True(Move.point_colored[2].activeSelf);
+        Assert.Equal(level_scene.hero_points[2], Move.point_colored[2].transform.position);
+    }
+
+    [Fact]
+    public void a_tap_farther_than_7_from_the_point_is_ignored()
+    {
+        game.start(2);
+        game.press("play");
+        game.run(0.2f);
+        game.tap(level_scene.hero_points[5] + new Vector3(7.5f, 0, 0));
+        game.run(0.1f);
+        game.run(4);
+        Assert.Equal(level_scene.hero_points[0], game.at(0));
+        Assert.Equal(-1, Move.char_dex[5]);
+    }
+
+    [Fact]
+    public void ranged_and_melee_heroes_kill_the_first_enemies()
+    {
+        game.start(2);
+        game.press("play");
+        var drops = game.health_drops(20);
+        Assert.Contains(10f, drops);
+        Assert.Contains(12f, drops);
+        Assert.Equal(3, e_point.deads);
+    }
+
+    /// <summary>Runs until an enemy's hit lands on a hero, and returns how much it took.</summary>
+    static float next_hit(float max_seconds)
+    {
+        var heroes = Enumerable.Range(0, 3).Select(game.hero).ToArray();
+        var before = heroes.Select(h => h.GetFloat("darah")).ToArray();
+        Assert.True(game.run_until(() => heroes.Where((h, i) => h.GetFloat("darah") < before[i]).Any(), max_seconds));
+        return heroes.Select((h, i) => before[i] - h.GetFloat("darah")).Max();
+    }
+
+    [Fact]
+    public void an_enemy_reaches_a_hero_and_hits_it_less_through_armour()
+    {
+        game.start(2);
+        game.press("play");
+        Assert.Equal(8, next_hit(60));
+        for (int i = 0; i < 3; i++)
+        {
+            game.hero(i).SetInteger("armor", 25);
+        }
+        // grunt 8, archer 10, brute 12: a quarter less each
+        Assert.Contains(next_hit(60), new[] { 6f, 7.5f, 9f });
+    }
+
+    [Fact]
+    public void an_enemy_hit_adds_the_attack_upgrade_not_the_health_one()
+    {
+        game.start(3);
+        game.press("play");
+        Assert.Equal(3, e_point.enemy_health_upg[0]);
+        Assert.Equal(1, e_point.enemy_attak_upg[0]);
+        Assert.Equal(9, next_hit(60));
+    }
+
+    [Fact]
+    public void a_dead_enemy_pays_and_goes_back_to_its_pool_and_is_new_when_reused()
+    {
+        game.start(2);
+        game.press("play");
+        Assert.True(game.run_until(() => e_point.enm.Count == 2, 6));
+        var first = e_point.enm.ToList();
+        game.run(0.1f);
+        float energy = Move.energy;
+        Assert.True(game.run_until(() => e_point.deads == 2, 20));
+        var dead = first.Except(e_point.enm).Single();
+        Assert.Equal(1, Move.coins);
+        Assert.Equal(energy + 5, Move.energy);
+        game.run(3.1f);
+        Assert.False(dead.activeSelf);
+
+        Assert.True(game.run_until(() => dead.activeSelf, 30));
+        game.run(0.1f);
+        Assert.Contains(dead, e_point.enm);
+        Assert.Equal(30, game.anim(dead).GetFloat("health"));
+        Assert.True(dead.GetComponent<BoxCollider>().enabled);
+    }
+
+    static GameObject pickup_on_free_point()
+    {
+        GameObject found = null;
+        Assert.True(game.run_until(() => (found = Engine.Roots.Where(r => r.activeSelf && r.GetComponent<potion>() != null)
+            .FirstOrDefault(p => int.Parse(p.name) > 2)) != null, 6));
+        game.run(0.1f);
+        return found;
+    }
+
+    [Fact]
+    public void a_hero_walking_onto_a_pickup_gains_its_energy_and_the_pickup_is_gone()
+    {
+        game.start(2);
+        game.press("play");
+        var pickup = pickup_on_free_point();
+        int point = int.Parse(pickup.name);
+        var sound = GameObject.Find("pick_sound").GetComponent<AudioSource>();
+        int played = sound.played;
+        float energy = Move.energy;
+
+        game.tap_point(point);
+        game.run(5);
+        Assert.False(pickup.activeSelf);
+        Assert.Equal(energy + 10, Move.energy);
+        Assert.Equal(played + 1, sound.played);
+    }
+
+    [Fact]
+    public void pickup_energy_stops_at_150()
+    {
+        game.start(2);
+        game.press("play");
+        var pickup = pickup_on_free_point();
+        Move.energy = 145;
+        game.tap_point(int.Parse(pickup.name));
+        game.run(5);
+        Assert.Equal(150, Move.energy);
+    }
+}
