@@ -8,7 +8,7 @@ using UnityEngine.UI;
 /// <summary>
 /// Does the part of a level's scene: the objects the scripts look up or read, as blank
 /// placeholders, and the prefabs they instantiate. Heroes and enemies stand on the ground (y 0);
-/// their boxes reach down to y -10 because the scripts cast their rays from below the body.
+/// their boxes reach from y 1 down to y -10 because the scripts cast their rays from below the body.
 /// </summary>
 public static class level_scene
 {
@@ -154,7 +154,7 @@ public static class level_scene
         anim.controller = hero_controller(type);
         var agent = go.AddComponent<NavMeshAgent>();
         go.AddComponent<AudioSource>();
-        box(go, new Vector3(0, -3.5f, 0), new Vector3(1.5f, 13, 1.5f));
+        box(go, new Vector3(0, -4.5f, 0), new Vector3(1.5f, 11, 1.5f));
         obj("effect", go, false);
         obj("speedy", go, false).AddComponent<AudioSource>();
         var c = go.AddComponent<character>();
@@ -179,14 +179,14 @@ public static class level_scene
 
     static GameObject enemy_type(string name, string type, float health, float damage, string att_tag, AnimatorController controller)
     {
-        var go = prefab(name);
+        var go = prefab(name, false);
         go.tag = "enemy";
         var e = go.AddComponent<enemy>();
         e.anim = go.AddComponent<Animator>();
         e.anim.controller = controller;
         e.agent = go.AddComponent<NavMeshAgent>();
         e.agent.stoppingDistance = 2;
-        e.box = box(go, new Vector3(0, -3.5f, 0), new Vector3(1, 13, 1));
+        e.box = box(go, new Vector3(0, -4.5f, 0), new Vector3(1, 11, 1));
         e.health = health;
         e.damage_num = damage;
         e.damage_skill = 5;
@@ -266,9 +266,9 @@ public static class level_scene
         var circle = spell_prefab("circle_magic", "circle_magic", 0, true).gameObject;
         var kunai = spell_prefab("kunai", "kunai", 0, true).gameObject;
 
-        var mm = hero("mm", 0, 12, 120, fireball, skill_explosion, explosion, true);
-        var tank = hero("tank", 1, 4.5f, 200, shield, skill_explosion, explosion, false);
-        var mage = hero("mage", 0, 14, 100, bomb, skill_explosion, explosion, true);
+        var mm = hero("mm", 0, 12, 300, fireball, skill_explosion, explosion, true);
+        var tank = hero("tank", 1, 4.5f, 500, shield, skill_explosion, explosion, false);
+        var mage = hero("mage", 0, 14, 250, bomb, skill_explosion, explosion, true);
         var tc = tank.GetComponent<character>();
         tc.tank_speed = 1.2f;
         tc.slash_damage = 12;
@@ -297,10 +297,10 @@ public static class level_scene
 
         var enemies = new[]
         {
-            enemy_type("grunt", "0", 30, 8, "att", enemy_controller("att")),
-            enemy_type("archer", "1", 45, 10, "att", enemy_controller("att")),
-            enemy_type("brute", "2", 60, 12, "att", enemy_controller("att")),
-            enemy_type("ninja", "2", 40, 10, "ninja_att", enemy_controller("ninja_att")),
+            enemy_type("grunt", "0", 80, 8, "att", enemy_controller("att")),
+            enemy_type("archer", "1", 100, 10, "att", enemy_controller("att")),
+            enemy_type("brute", "2", 140, 12, "att", enemy_controller("att")),
+            enemy_type("ninja", "2", 90, 10, "ninja_att", enemy_controller("ninja_att")),
         };
 
         // canvas
@@ -371,7 +371,7 @@ public static class level_scene
         manager.cost_list = new[] { 30, 10, 15, 35, 25, 30, 25, 30, 22, 10, 22, 8, 25, 25, 30 };
         manager.time_list = new[] { 15, 15, 10, 20, 15, 30, 10, 12, 25, 10, 12, 10, 40, 30, 15 };
         manager.enm_attack = new float[] { 8, 10, 12 };
-        manager.enm_health = new float[] { 30, 45, 60 };
+        manager.enm_health = new float[] { 80, 100, 140 };
 
         // Move
         var move_obj = obj("move");

@@ -293,6 +293,7 @@ public class e_point : MonoBehaviour
                 {
                     deads++;
                     start = false;
+                    random();
                     Invoke(nameof(wave3_1_3), 5f);
                     Invoke(nameof(wave3_2_3), 16f);
                     Invoke(nameof(wave3_3_3), 28f);

@@ -104,7 +104,7 @@ public class combat_tests
         Assert.True(game.run_until(() => dead.activeSelf, 30));
         game.run(0.1f);
         Assert.Contains(dead, e_point.enm);
-        Assert.Equal(30, game.anim(dead).GetFloat("health"));
+        Assert.Equal(80, game.anim(dead).GetFloat("health"));
         Assert.True(dead.GetComponent<BoxCollider>().enabled);
     }
 
@@ -145,5 +145,30 @@ public class combat_tests
         game.tap_point(int.Parse(pickup.name));
         game.run(5);
         Assert.Equal(150, Move.energy);
+    }
+
+    [Fact]
+    public void slowed_enemies_run_at_full_speed_again_once_the_slow_motion_area_ends()
+    {
+        game.play_with(2);
+        game.press("slowmo_effect_can");
+        game.run(0.2f);
+        game.tap(new Vector3(4, 0, 2));
+        Assert.True(game.shown("slowmo_area(Clone)"));
+        Assert.Equal(125, Move.energy);
+
+        game.run(26);
+        var slowed = e_point.enm.OrderByDescending(e => Vector3.Distance(e.transform.position, game.at(2))).First();
+        var agent = slowed.GetComponent<UnityEngine.AI.NavMeshAgent>();
+        // left slowed away from the area, as the magic circle leaves an enemy
+        game.anim(slowed).SetBool("slowed", true);
+        game.run(0.1f);
+        Assert.Equal(1.75f, agent.speed);
+
+        Assert.True(game.run_until(() => !game.shown("slowmo_area(Clone)"), 5));
+        game.run(0.1f);
+        Assert.False(game.anim(slowed).GetBool("slowed"));
+        Assert.Equal(3.5f, agent.speed);
+        Assert.Equal(40, Move.skill_time[2, 2]);
     }
 }

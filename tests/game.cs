@@ -37,6 +37,20 @@ public static class game
 
     public static void run(float seconds) => Engine.Run(seconds);
 
+    /// <summary>Level 2 playing, past the two seconds the heroes take to bind their skills, with energy to spend and hero i selected.</summary>
+    public static void play_with(int i)
+    {
+        start(2);
+        press("play");
+        run(2.1f);
+        Move.energy = 150;
+        if (i > 0)
+        {
+            tap_point(i);
+        }
+        run(0.1f);
+    }
+
     /// <summary>Runs frames until done holds, for at most max_seconds; returns whether it held.</summary>
     public static bool run_until(Func<bool> done, float max_seconds)
     {

@@ -67,6 +67,15 @@ public class level_tests
     }
 
     [Fact]
+    public void test_mode_plays_level_3_wave_3_spawns_on_play()
+    {
+        game.start(3, true);
+        game.press("play");
+        Assert.True(game.run_until(() => e_point.enm.Count > 0, 6));
+        Assert.Equal(4, e_point.enm.Count);
+    }
+
+    [Fact]
     public void pause_stops_time_and_fast_forward_triples_it()
     {
         game.start(2);
