@@ -272,32 +272,21 @@ namespace UnityEngine
             }
         }
 
-        static void activate_tree(GameObject go)
-        {
-            foreach (var c in go.components.ToArray())
-            {
-                activate(c);
-            }
-            foreach (var child in go.transform.children.ToArray())
-            {
-                if (child.gameObject.active_self)
-                {
-                    activate_tree(child.gameObject);
-                }
-            }
-        }
+        static void activate_tree(GameObject go) => each_in_tree(go, activate);
+        static void deactivate_tree(GameObject go) => each_in_tree(go, deactivate);
 
-        static void deactivate_tree(GameObject go)
+        /// <summary>The object's components, then its active children's, depth first.</summary>
+        static void each_in_tree(GameObject go, Action<Component> act)
         {
             foreach (var c in go.components.ToArray())
             {
-                deactivate(c);
+                act(c);
             }
             foreach (var child in go.transform.children.ToArray())
             {
                 if (child.gameObject.active_self)
                 {
-                    deactivate_tree(child.gameObject);
+                    each_in_tree(child.gameObject, act);
                 }
             }
         }

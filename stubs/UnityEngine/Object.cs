@@ -189,8 +189,6 @@ namespace UnityEngine
         /// <summary>Moves in local space (the object's own axes).</summary>
         public void Translate(Vector3 translation) => position = position + rotation * translation;
 
-        public void SetParent(Transform p) => SetParent(p, true);
-
         public void SetParent(Transform p, bool worldPositionStays)
         {
             Vector3 pos = position;
