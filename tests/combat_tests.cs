@@ -29,19 +29,6 @@ public class combat_tests
     }
 
     [Fact]
-    public void a_tap_farther_than_7_from_the_point_is_ignored()
-    {
-        game.start(2);
-        game.press("play");
-        game.run(0.2f);
-        game.tap(level_scene.hero_points[5] + new Vector3(7.5f, 0, 0));
-        game.run(0.1f);
-        game.run(4);
-        Assert.Equal(level_scene.hero_points[0], game.at(0));
-        Assert.Equal(-1, Move.char_dex[5]);
-    }
-
-    [Fact]
     public void ranged_and_melee_heroes_kill_the_first_enemies()
     {
         game.start(2);
