@@ -196,22 +196,12 @@ namespace UnityEngine
             var list = new List<Component>();
             foreach (var root in roots.ToArray())
             {
-                collect(root, list);
+                if (root.active_self)
+                {
+                    each_in_tree(root, list.Add);
+                }
             }
             return list;
-        }
-
-        static void collect(GameObject go, List<Component> list)
-        {
-            if (!go.active_self || go.destroyed)
-            {
-                return;
-            }
-            list.AddRange(go.components);
-            foreach (var child in go.transform.children.ToArray())
-            {
-                collect(child.gameObject, list);
-            }
         }
 
         static void each<T>(Action<T> act) where T : Behaviour
