@@ -687,6 +687,8 @@ public class character : MonoBehaviour {
     /// </summary>
     void dec_damage()
     {
+        Move.just_clicked = true;
+        Invoke("unclick", 0.1f);
         if (!dedamge_ef.active)
         {
             Move.energy -= 30;
@@ -708,8 +710,6 @@ public class character : MonoBehaviour {
     /// </summary>
     void armor_time()
     {
-        Move.just_clicked = true;
-        Invoke("unclick", 0.1f);
         if (dedamge_ef.active)
         {
             decdamTime++;
@@ -789,12 +789,12 @@ public class character : MonoBehaviour {
     }
 
     /// <summary>
-    /// Costs 10 energy and doubles the range field for 5 s. unrange halves it again.
+    /// Costs 10 energy and doubles the hero's Move.range_list slot for 5 s. unrange halves it again.
     /// </summary>
     void extra_range()
     {
         Move.energy -= 10;
-        range *= 2;
+        Move.range_list[cr] *= 2;
         dedamge_ef.SetActive(true);
         Invoke("unrange", 5f);
     }
@@ -802,7 +802,7 @@ public class character : MonoBehaviour {
     {
         // Starts the range button's cooldown from the slot saved in skill_index[0, *].
         time(skill_index[0, 0], skill_index[0, 1]);
-        range /= 2;
+        Move.range_list[cr] /= 2;
         dedamge_ef.SetActive(false);
         Move.range_progress.localScale = new Vector3(0f, 1, 1);
     }

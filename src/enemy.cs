@@ -246,6 +246,10 @@ public class enemy : MonoBehaviour
             {
                 float dr = Move.char_animators[target_index].GetFloat("darah");
                 int arr = Move.char_animators[target_index].GetInteger("armor");
+                if (Move.char_animators[target_index].GetBool("50damage"))
+                {
+                    damage /= 2;
+                }
                 if (arr > 0)
                 {
                     // Armour is a percentage reduction: with damage 20 and armour 25, the factor

@@ -29,6 +29,17 @@ public class combat_tests
     }
 
     [Fact]
+    public void a_tap_at_a_whole_second_still_walks_the_selected_hero()
+    {
+        game.start(2);
+        game.press("play");
+        game.run(14);
+        game.tap(level_scene.hero_points[4]);
+        game.run(3);
+        Assert.Equal(level_scene.hero_points[4], game.at(0));
+    }
+
+    [Fact]
     public void ranged_and_melee_heroes_kill_the_first_enemies()
     {
         game.start(2);
@@ -60,6 +71,11 @@ public class combat_tests
         }
         // grunt 8, archer 10, brute 12: a quarter less each
         Assert.Contains(next_hit(60), new[] { 6f, 7.5f, 9f });
+        for (int i = 0; i < 3; i++)
+        {
+            game.hero(i).SetBool("50damage", true);
+        }
+        Assert.Contains(next_hit(60), new[] { 3f, 3.75f, 4.5f });
     }
 
     [Fact]

@@ -110,6 +110,17 @@ public class hero_skill_tests
     }
 
     [Fact]
+    public void extra_range_shoots_an_enemy_beyond_the_normal_range()
+    {
+        game.play_with(0);
+        var enemy = game.enemy_near(0, 20, 30);
+        Assert.False(game.hero(0).GetBool("att"));
+        game.press("range_can");
+        Assert.True(game.run_until(() => game.hero(0).GetBool("att"), 0.2f));
+        Assert.True(Vector3.Distance(enemy.transform.position, game.at(0)) > 12);
+    }
+
+    [Fact]
     public void fireball_explodes_on_the_enemy_the_hero_faces()
     {
         game.play_with(0);
