@@ -20,4 +20,8 @@ public class bigpunch : MonoBehaviour
     {
         bigpnc_enm.Remove(other.gameObject);
     }
+    void OnDisable()
+    {
+        bigpnc_enm.Clear();
+    }
 }

@@ -19,4 +19,8 @@ public class spike_detect : MonoBehaviour
     {
         spike_enm.Remove(other.gameObject);
     }
+    void OnDisable()
+    {
+        spike_enm.Clear();
+    }
 }

@@ -78,6 +78,7 @@ public class team_skill_tests
         Assert.Equal(120, Move.energy);
         game.run(3);
         Assert.False(game.shown("crystal_spike(Clone)"));
+        Assert.Empty(spike_detect.spike_enm);
     }
 }
 

@@ -104,7 +104,7 @@ namespace UnityEngine
 
         internal static void reset() => touching.Clear();
 
-        /// <summary>Overlapping boxes where one is a trigger enter; a pair that stops overlapping, or whose collider is disabled or deactivated, leaves.</summary>
+        /// <summary>Overlapping boxes where one is a trigger enter; a pair that stops overlapping leaves. A pair whose collider is disabled, deactivated or destroyed is dropped with no exit, and enters again when it comes back overlapping.</summary>
         internal static void step_triggers()
         {
             var boxes = colliders();
@@ -121,7 +121,8 @@ namespace UnityEngine
                     }
                 }
             }
-            foreach (var pair in touching.Where(p => !now.Contains(p)).ToList())
+            var live = new HashSet<BoxCollider>(boxes);
+            foreach (var pair in touching.Where(p => !now.Contains(p) && live.Contains(p.Item1) && live.Contains(p.Item2)).ToList())
             {
                 send(pair, "OnTriggerExit");
             }
