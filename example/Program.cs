@@ -111,7 +111,7 @@ public static class Program
             {
                 var anim = Move.char_animators[i];
                 s.AppendLine(Move.created[i] == null || anim == null ? $"hero {i + 1}: dead" :
-                    $"hero {i + 1}: darah {anim.GetFloat("darah"):0.#}/{anim.GetFloat("h"):0.#} at {at(Move.created[i].transform.position)}{(selected == i ? " selected" : "")}");
+                    $"hero {i + 1}: darah {anim.GetFloat("darah"):0.#}/{Move.created[i].GetComponent<character>().health_num + Move.health_plus[i]:0.#} at {at(Move.created[i].transform.position)}{(selected == i ? " selected" : "")}");
             }
         }
         foreach (var e in e_point.enm ?? new System.Collections.Generic.List<GameObject>())

@@ -108,7 +108,6 @@ public static class level_scene
     {
         var p = go.AddComponent<EZObjectPool>();
         p.Template = template;
-        p.PoolName = go.name;
         p.PoolSize = size;
         p.AutoResize = true;
         p.InstantiateImmediate = true;
@@ -347,13 +346,13 @@ public static class level_scene
         {
             board("mm_items", tiers("range_#_mm", "speed_#_mm", "armor_#_mm", "damage_#_mm"),
                 new[] { "range_mm", "speed_mm", "armor_mm", "damage_mm" },
-                tiers("Range*+2", "Speed*+1", "Armor 5*Health +10", "Damage*+1.5")),
+                new[] { "Range*+2", "Speed*+1", "Armor 5*Health +10", "Damage*+1.5", "Range*+2.5", "Speed*+1.5", "Armor 10*Health +25", "Damage*+3.5", "Range*+3.5", "Speed*+2", "Armor 15*Health +45", "Damage*+6" }),
             board("tank_items", new[] { "attack1_tank", "speed1_tank", "armor1_tank", "att_speed1_tank", "attack2_tank", "speed2_tank", "armor2_tank2", "att_speed2_tank", "attack3_tank", "speed3_tank", "armor3_tank", "att_speed3_tank" },
                 new[] { "attack_tank", "speed_tank", "armor_tank", "attspeed_tank" },
-                tiers("Damage*+#", "Speed*+#", "Armor*+#", "Attack speed*+#")),
+                new[] { "Damage*+2", "Speed*+0.5", "Armor 5*Health +40", "Attack speed*+1.5", "Damage*+2.5", "Speed*+1", "Armor 10*Health +100", "Attack speed*+2", "Damage*+3.5", "Speed*+1.5", "Armor 20*Health +180", "Attack speed*+3" }),
             board("mage_items", tiers("attack#_mage", "speed#_mage", "CD#_mage", "armor#_mage"),
                 new[] { "attack_mage", "speed_mage", "cdreduct_mage", "armor_mage" },
-                tiers("Damage*+#", "Speed*+#", "Cooldown*-#", "Armor*+#")),
+                new[] { "Damage*+2", "Speed*+1", "Cooldown*-1", "Armor 5*Health +10", "Damage*+2.5", "Speed*+1.5", "Cooldown*-2", "Armor 10*Health +25", "Damage*+3.5", "Speed*+2", "Cooldown*-2", "Armor 15*Health +45" }),
         };
         var skills = new[]
         {

@@ -29,7 +29,8 @@ public class shop_tests
         Assert.Equal(14, Move.range_list[0]);
         Assert.Equal(1, Move.purchase_sound.played);
         Assert.Equal("400", game.text("cost"));
-        Assert.Equal("white", GameObject.Find("range_2_mm").transform.GetChild(0).GetComponent<RawImage>().color.ToString());
+        Assert.Equal("Range" + System.Environment.NewLine + "+2.5", game.text("effect"));
+        Assert.Equal(Color.white, GameObject.Find("range_2_mm").transform.GetChild(0).GetComponent<RawImage>().color);
 
         game.press("buy");
         Assert.Equal(300, Move.coins);

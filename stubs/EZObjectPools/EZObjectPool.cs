@@ -11,11 +11,9 @@ namespace EZObjectPools
         static readonly Dictionary<GameObject, EZObjectPool> shared_pools = new Dictionary<GameObject, EZObjectPool>();
 
         public GameObject Template;
-        public string PoolName;
         public int PoolSize;
         public bool AutoResize;
         public bool InstantiateImmediate;
-        public bool Shared;
         readonly List<GameObject> objects = new List<GameObject>();
 
         /// <summary>A shared pool is reused for the same template.</summary>
@@ -27,10 +25,8 @@ namespace EZObjectPools
             }
             var pool = new GameObject(name).AddComponent<EZObjectPool>();
             pool.Template = template;
-            pool.PoolName = name;
             pool.PoolSize = size;
             pool.AutoResize = autoResize;
-            pool.Shared = shared;
             if (instantiateImmediate)
             {
                 pool.fill();
@@ -71,7 +67,7 @@ namespace EZObjectPools
         public bool TryGetNextObject(Vector3 pos, Quaternion rot, out GameObject obj)
         {
             obj = objects.Find(o => o != null && !o.activeSelf);
-            if (obj == null && (AutoResize || objects.Count < PoolSize))
+            if (obj == null && AutoResize)
             {
                 obj = add();
             }

@@ -6,7 +6,7 @@ using System.Collections.Generic;
 
 namespace UnityEngine
 {
-    public enum AnimatorConditionMode { If, IfNot, Greater, Less, Equals, NotEqual }
+    public enum AnimatorConditionMode { If, IfNot, Less }
 
     public class AnimatorController : Object
     {
@@ -132,10 +132,7 @@ namespace UnityEngine
             {
                 case AnimatorConditionMode.If: return v != 0;
                 case AnimatorConditionMode.IfNot: return v == 0;
-                case AnimatorConditionMode.Greater: return v > t.threshold;
-                case AnimatorConditionMode.Less: return v < t.threshold;
-                case AnimatorConditionMode.Equals: return v == t.threshold;
-                default: return v != t.threshold;
+                default: return v < t.threshold;
             }
         }
     }

@@ -53,7 +53,7 @@ namespace UnityEngine.Events
 
 namespace UnityEngine.EventSystems
 {
-    public enum EventTriggerType { PointerEnter, PointerExit, PointerDown, PointerUp, PointerClick }
+    public enum EventTriggerType { PointerClick }
 
     public class BaseEventData
     {

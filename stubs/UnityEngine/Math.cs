@@ -15,7 +15,6 @@ namespace UnityEngine
         public static Vector3 zero => new Vector3(0, 0, 0);
         public static Vector3 one => new Vector3(1, 1, 1);
         public static Vector3 forward => new Vector3(0, 0, 1);
-        public static Vector3 up => new Vector3(0, 1, 0);
         public static Vector3 down => new Vector3(0, -1, 0);
 
         public float magnitude => (float)Math.Sqrt(x * x + y * y + z * z);
@@ -73,7 +72,6 @@ namespace UnityEngine
                 double ez = Math.Atan2(2 * (w * z + x * y), 1 - 2 * (x * x + z * z));
                 return new Vector3(wrap(ex), wrap(ey), wrap(ez));
             }
-            set { this = Euler(value); }
         }
 
         static float wrap(double radians)
@@ -134,14 +132,12 @@ namespace UnityEngine
 
     public struct Color
     {
-        public float r, g, b, a;
+        public float r, g, b;
 
-        public Color(float r, float g, float b, float a = 1f) { this.r = r; this.g = g; this.b = b; this.a = a; }
+        public Color(float r, float g, float b) { this.r = r; this.g = g; this.b = b; }
 
         public static Color white => new Color(1, 1, 1);
         public static Color grey => new Color(0.5f, 0.5f, 0.5f);
-
-        public override string ToString() => r == 1 && g == 1 && b == 1 ? "white" : r == 0.5f && g == 0.5f && b == 0.5f ? "grey" : $"({r}, {g}, {b})";
     }
 
     public struct Ray

@@ -1,5 +1,5 @@
 // Stand-in for the Unity engine's sound, particle and line components, written from what the game's
-// scripts call: nothing is played or drawn; each keeps what it is given, for the screen to show.
+// scripts call: nothing is played or drawn; a sound counts how often it is played.
 namespace UnityEngine
 {
     public class AudioSource : Behaviour
@@ -11,17 +11,15 @@ namespace UnityEngine
 
     public class ParticleSystem : Component
     {
-        public bool isStopped;
-
-        public void Stop() => isStopped = true;
-
-        internal override void engine_enable() => isStopped = false;
+        public void Stop()
+        {
+        }
     }
 
     public class LineRenderer : Component
     {
-        readonly Vector3[] positions = new Vector3[2];
-
-        public void SetPosition(int index, Vector3 position) => positions[index] = position;
+        public void SetPosition(int index, Vector3 position)
+        {
+        }
     }
 }

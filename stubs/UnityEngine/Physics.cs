@@ -68,7 +68,6 @@ namespace UnityEngine
     public struct RaycastHit
     {
         public Transform transform;
-        public Collider collider;
         public Vector3 point;
         public float distance;
     }
@@ -94,7 +93,7 @@ namespace UnityEngine
                 float? d = box.contains(ray.origin) ? null : box.entry(ray);
                 if (d.HasValue && d.Value <= maxDistance)
                 {
-                    found.Add(new RaycastHit { transform = box.transform, collider = box, point = ray.origin + ray.direction * d.Value, distance = d.Value });
+                    found.Add(new RaycastHit { transform = box.transform, point = ray.origin + ray.direction * d.Value, distance = d.Value });
                 }
             }
             return found.OrderBy(h => h.distance).ToList();
