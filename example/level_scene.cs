@@ -166,11 +166,11 @@ public static class level_scene
         c.exlode = explosion;
         if (type == 0)
         {
-            c.spell = spell_prefab(name + "_spell", "spell", 10, false).gameObject;
+            c.spell = spell_prefab(name + "_spell", "spell", 40, false).gameObject;
         }
         if (powered)
         {
-            c.powerup_spell = spell_prefab(name + "_power_spell", "spell", 20, false).gameObject;
+            c.powerup_spell = spell_prefab(name + "_power_spell", "spell", 60, false).gameObject;
             c.powerup_explode = prefab(name + "_power_explosion");
         }
         return go;
@@ -270,7 +270,7 @@ public static class level_scene
         var mage = hero("mage", 0, 14, 250, bomb, skill_explosion, explosion, true);
         var tc = tank.GetComponent<character>();
         tc.tank_speed = 1.2f;
-        tc.slash_damage = 12;
+        tc.slash_damage = 45;
         tc.big = true;
         tc.bigpnc_col = obj("punch", tank, new Vector3(0, 1, 1.5f), false);
         box(tc.bigpnc_col, Vector3.zero, new Vector3(3, 2, 3), true);

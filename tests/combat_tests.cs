@@ -45,8 +45,8 @@ public class combat_tests
         game.start(2);
         game.press("play");
         var drops = game.health_drops(20);
-        Assert.Contains(10f, drops);
-        Assert.Contains(12f, drops);
+        Assert.Contains(40f, drops);
+        Assert.Contains(45f, drops);
         Assert.Equal(3, e_point.deads);
     }
 
@@ -64,6 +64,7 @@ public class combat_tests
     {
         game.start(2);
         game.press("play");
+        game.hold_fire();
         Assert.Equal(8, next_hit(60));
         for (int i = 0; i < 3; i++)
         {

@@ -51,6 +51,9 @@ public static class game
         run(0.1f);
     }
 
+    /// <summary>The heroes take no target, so the enemies walk up to them.</summary>
+    public static void hold_fire() => Move.range_list = new float[3];
+
     /// <summary>Runs frames until done holds, for at most max_seconds; returns whether it held.</summary>
     public static bool run_until(Func<bool> done, float max_seconds)
     {

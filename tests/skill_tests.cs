@@ -23,6 +23,7 @@ public class team_skill_tests
     public void knife_rain_after_a_fireball_hurts_and_stuns_the_enemy_under_the_tap()
     {
         game.play_with(0);
+        game.hold_fire();
         game.tap_point(4);
         game.press("fireball_can");
         var target = game.enemy_near(0, 3, 20);
@@ -60,7 +61,7 @@ public class team_skill_tests
         game.press("powerup_can_");
         Assert.Equal(125, Move.energy);
         Assert.All(Enumerable.Range(0, 3), i => Assert.True(game.hero(i).GetBool("powerup")));
-        Assert.Contains(20f, game.health_drops(3));
+        Assert.Contains(60f, game.health_drops(3));
         game.run(7.1f);
         Assert.False(game.hero(0).GetBool("powerup"));
         Assert.Equal(30, Move.skill_time[2, 3]);
@@ -70,6 +71,7 @@ public class team_skill_tests
     public void crystal_spike_stuns_and_hurts_the_enemies_by_the_hero()
     {
         game.play_with(2);
+        game.hold_fire();
         var target = game.enemy_near(2, 3, 20);
         game.press("crystal_can");
         Assert.True(game.shown("crystal_spike(Clone)"));
@@ -126,6 +128,7 @@ public class hero_skill_tests
     {
         game.play_with(0);
         Assert.True(game.run_until(() => game.hero(0).GetBool("att"), 20));
+        game.hold_fire();
         game.press("fireball_can");
         Assert.Equal(135, Move.energy);
         Assert.Equal(10, Move.skill_time[0, 2]);
@@ -148,6 +151,7 @@ public class hero_skill_tests
     public void big_punch_and_laser_hit_the_enemies_at_the_melee_hero()
     {
         game.play_with(1);
+        game.hold_fire();
         game.enemy_near(1, 2.6f, 20);
         game.press("bigpunch_can");
         Assert.Contains(25f, game.health_drops(1.5f));
@@ -179,6 +183,7 @@ public class hero_skill_tests
     public void bomb_falls_on_the_tap_and_hurts_and_stuns_there()
     {
         game.play_with(2);
+        game.hold_fire();
         var target = game.enemy_near(2, 3, 20);
         game.press("bomb_can");
         game.run(0.2f);
@@ -193,6 +198,7 @@ public class hero_skill_tests
     public void magic_circle_slows_the_enemies_in_it_until_it_goes()
     {
         game.play_with(2);
+        game.hold_fire();
         var target = game.enemy_near(2, 3, 20);
         game.press("magic_circle_can");
         game.run(0.2f);
