@@ -1,6 +1,7 @@
 // Stand-in for Unity's event triggers and events, written from what the game's scripts call: an
 // EventTrigger holds entries whose callbacks keep runtime listeners and the scene's persistent
-// calls (target, method, optional argument). PointerClick, the only event the scripts use, is sent for taps and presses.
+// calls (target, method, optional argument). PointerClick, the only event the scripts use, is
+// sent for taps and presses.
 using System;
 using System.Collections.Generic;
 using System.Linq;
