@@ -27,10 +27,10 @@ public class spell : MonoBehaviour
         Debug.Log(transform.name);
         if (transform.tag == "spell")
         {
-            // The name must parse as an integer here; it is stored zero-based to index
-            // Move.damage_plus, so "2" becomes 1.
-            char_dex = int.Parse(transform.name);
-            char_dex--;
+            // The name is the hero's number, or cr4 to cr6 for heroes 1 to 3; it is stored
+            // zero-based to index Move.damage_plus, so "2" and "cr5" become 1.
+            char_dex = int.Parse(transform.name.TrimStart('c', 'r'));
+            char_dex = (char_dex - 1) % 3;
         }
         else if (transform.tag == "kunai")
         {

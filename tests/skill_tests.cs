@@ -58,10 +58,11 @@ public class team_skill_tests
     {
         game.play_with(2);
         game.enemy_near(2, 14, 20);
+        Move.damage_plus[2] = 2;
         game.press("powerup_can_");
         Assert.Equal(125, Move.energy);
         Assert.All(Enumerable.Range(0, 3), i => Assert.True(game.hero(i).GetBool("powerup")));
-        Assert.Contains(60f, game.health_drops(3));
+        Assert.Contains(62f, game.health_drops(3));
         game.run(7.1f);
         Assert.False(game.hero(0).GetBool("powerup"));
         Assert.Equal(30, Move.skill_time[2, 3]);
