@@ -277,6 +277,8 @@ public class Move : MonoBehaviour
         char_item[item_index].SetActive(false);
         transparant.SetActive(false);
         Time.timeScale = 1f;
+        forward.SetActive(true);
+        stop.SetActive(false);
     }
     void sound_delay()
     {
@@ -312,17 +314,16 @@ public class Move : MonoBehaviour
         //Nenyimpen ke animator kl karakter jalan
         if (!character.dead_c1)
         {
-            // The speed parameter is |vx| + |vy| and not the true magnitude. Movement along z
-            // alone does not count.
-            char_animators[0].SetFloat("speed", Mathf.Abs(char_agents[0].velocity.x) + Mathf.Abs(char_agents[0].velocity.y));
+            // The speed parameter is |vx| + |vz| over the ground, not the true magnitude.
+            char_animators[0].SetFloat("speed", Mathf.Abs(char_agents[0].velocity.x) + Mathf.Abs(char_agents[0].velocity.z));
         }
         if (!character.dead_c2)
         {
-            char_animators[1].SetFloat("speed", Mathf.Abs(char_agents[1].velocity.x) + Mathf.Abs(char_agents[1].velocity.y));
+            char_animators[1].SetFloat("speed", Mathf.Abs(char_agents[1].velocity.x) + Mathf.Abs(char_agents[1].velocity.z));
         }
         if (!character.dead_c3)
         {
-            char_animators[2].SetFloat("speed", Mathf.Abs(char_agents[2].velocity.x) + Mathf.Abs(char_agents[2].velocity.y));
+            char_animators[2].SetFloat("speed", Mathf.Abs(char_agents[2].velocity.x) + Mathf.Abs(char_agents[2].velocity.z));
         }
 
         //Switch Ketika mati
@@ -344,9 +345,9 @@ public class Move : MonoBehaviour
             // created[i] is set to null for a dead character. Code elsewhere checks created[i] !=
             // null before touching that character's animator.
             created[0] = null;
-            // The selection moves to a surviving character, and the blue marker moves to that
-            // character's point. If the other two are both already dead, this still picks one of
-            // them, but the game is over by then.
+            // A selection on the dead character moves to a surviving one, and the blue marker
+            // moves to that character's point; its panel is shown. If the other two are both
+            // already dead, this still picks one of them, but the game is over by then.
             if (sekali2)
             {
                 selected_char = 2;
@@ -365,10 +366,17 @@ public class Move : MonoBehaviour
             }
             else
             {
-                selected_char = 1;
-                to_blue(last_char2);
+                if (selected_char == 0)
+                {
+                    selected_char = 1;
+                    to_blue(last_char2);
+                }
                 sekali1 = true;
                 char_dex[last_char] = -1;
+            }
+            if (created[selected_char] != null)
+            {
+                char_image[selected_char].SetActive(true);
             }
         }
         else if (character.dead_c2 && !sekali2)
@@ -401,10 +409,17 @@ public class Move : MonoBehaviour
             }
             else
             {
-                selected_char = 0;
-                to_blue(last_char);
+                if (selected_char == 1)
+                {
+                    selected_char = 0;
+                    to_blue(last_char);
+                }
                 sekali2 = true;
                 char_dex[last_char2] = -1;
+            }
+            if (created[selected_char] != null)
+            {
+                char_image[selected_char].SetActive(true);
             }
         }
         else if (character.dead_c3 && !sekali3)
@@ -436,10 +451,17 @@ public class Move : MonoBehaviour
             }
             else
             {
-                selected_char = 0;
-                to_blue(last_char);
+                if (selected_char == 2)
+                {
+                    selected_char = 0;
+                    to_blue(last_char);
+                }
                 sekali3 = true;
                 char_dex[last_char3] = -1;
+            }
+            if (created[selected_char] != null)
+            {
+                char_image[selected_char].SetActive(true);
             }
         }
 
@@ -1211,6 +1233,8 @@ public class Move : MonoBehaviour
             if (isarea)
             {
                 isarea = false;
+                area.SetActive(false);
+                isfirerain = false;
                 tele_ef_ins.SetActive(false);
                 isteleport = false;
                 tele_unset();
@@ -1278,6 +1302,7 @@ public class Move : MonoBehaviour
                 isarea = false;
                 area.SetActive(false);
                 islowmo = false;
+                isfirerain = false;
             }
             else
             {

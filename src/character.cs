@@ -130,8 +130,8 @@ public class character : MonoBehaviour {
             }
             if (powerup_spell != null || powerup_explode != null)
             {
-                powerup_pool_spell = EZObjectPool.CreateObjectPool(powerup_spell, "TEST", 5, false, true, true);
-                powerup_pool_explode = EZObjectPool.CreateObjectPool(powerup_explode, "TEST", 5, false, true, true);
+                powerup_pool_spell = EZObjectPool.CreateObjectPool(powerup_spell, "lima", 5, false, true, true);
+                powerup_pool_explode = EZObjectPool.CreateObjectPool(powerup_explode, "enam", 5, false, true, true);
                 Move.explodes[5] = powerup_pool_explode;
             }
             if (spell != null)
@@ -159,13 +159,14 @@ public class character : MonoBehaviour {
         if (!dead)
         {
             // The beam follows its start and end points every tick, and ends as soon as the
-            // animator leaves a state tagged "beam".
+            // animator leaves a state tagged "beam"; the end laser() scheduled is then cancelled.
             if (isbeam)
             {
                 beam_renderer.SetPosition(0, beam_start.transform.position);
                 beam_renderer.SetPosition(1, beam_end.transform.position);
                 if (!anim.GetCurrentAnimatorStateInfo(0).IsTag("beam"))
                 {
+                    CancelInvoke("laser_end");
                     laser_end();
                 }
             }
@@ -1084,8 +1085,7 @@ public class character : MonoBehaviour {
                     Move.et_list[1, i].triggers.Add(entry);
                     speedy_ef = transform.GetChild(1).gameObject;
                     InvokeRepeating("speedy_time", 0, 1f);
-                    // Here the speed button's slot is written to skill_index[0, *].
-                    int j = i; skill_index[0, 0] = 0; skill_index[0, 1] = j;
+                    int j = i; skill_index[1, 0] = 1; skill_index[1, 1] = j;
                 }
                 else if (char_manager.skill[1, i].name == "armor_can")
                 {
@@ -1168,6 +1168,7 @@ public class character : MonoBehaviour {
                     Move.et_list[2, i].triggers.Add(entry);
                     speedy_ef = transform.GetChild(1).gameObject;
                     InvokeRepeating("speedy_time", 0, 1f);
+                    int j = i; skill_index[1, 0] = 2; skill_index[1, 1] = j;
                 }
                 else if (char_manager.skill[2, i].name == "armor_can")
                 {

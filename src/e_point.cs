@@ -200,12 +200,14 @@ public class e_point : MonoBehaviour
         // restored before the next scene loads.
         Time.timeScale = 1;
         Move.coins = 0;
-        // Resets three slots, one per character.
+        // Resets three slots, one per character and one per enemy type.
         for (int i = 0; i < 3; i++)
         {
             Move.attspeed_plus[i] = 0;
             Move.damage_plus[i] = 0;
             Move.health_plus[i] = 0;
+            enemy_attak_upg[i] = 0;
+            enemy_health_upg[i] = 0;
         }
 
         Move.char_animators = null;
@@ -1277,9 +1279,8 @@ public class e_point : MonoBehaviour
             if (start)
             {
                 deads++;
-                // Tops up by 40 when energy is 120 or less. Example: 120 becomes 160, so this
-                // branch can end above 150.
-                if (Move.energy <= 120)
+                // Tops up by 40 when energy is 110 or less; above that it is set to 150.
+                if (Move.energy <= 110)
                 {
                     Move.energy += 40;
                 }
@@ -1311,9 +1312,8 @@ public class e_point : MonoBehaviour
             if (start)
             {
                 deads++;
-                if (Move.energy <= 120)
+                if (Move.energy <= 95)
                 {
-                    // Example: 120 + 55 = 175. The cap applies only to the else branch.
                     Move.energy += 55;
                 }
                 else
@@ -2482,8 +2482,11 @@ public class e_point : MonoBehaviour
                 num_wave.text = "6";
             }
         }
-        else if (deads == 136)
+        // 158 = 130 + 28 enemies in wave 6. Level 7 goes on to its seventh wave there instead.
+        else if (deads == 158 && lvl == 6)
         {
+            canv_onplay.SetActive(false);
+            finish.SetActive(true);
         }
     }
 
@@ -2785,6 +2788,12 @@ public class e_point : MonoBehaviour
                 canv_wave.SetActive(true);
                 num_wave.text = "Final";
             }
+        }
+        // 188 = 159 + 29 enemies in wave 7 (5 + 5 + 4 + 4 + 5 + 6).
+        else if (deads == 188)
+        {
+            canv_onplay.SetActive(false);
+            finish.SetActive(true);
         }
     }
 

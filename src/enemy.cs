@@ -242,7 +242,7 @@ public class enemy : MonoBehaviour
         // last saw a Player, and the nearest character is closer than 4 units.
         if (anim.GetCurrentAnimatorStateInfo(0).IsTag("att") || anim.GetCurrentAnimatorStateInfo(0).IsTag("ninja_att"))
         {
-            if (ispalyer && Vector3.Distance(transform.position, nearsetEnemy.transform.position) < 4)
+            if (ispalyer && nearsetEnemy != null && Vector3.Distance(transform.position, nearsetEnemy.transform.position) < 4)
             {
                 float dr = Move.char_animators[target_index].GetFloat("darah");
                 int arr = Move.char_animators[target_index].GetInteger("armor");

@@ -384,15 +384,16 @@ public class item_board : MonoBehaviour {
 	/// <summary>
 	/// Must run before the selector for the next box: raising lvl by 4 lets that box pass the lvl
 	/// &gt;= index check. Hiding the button stops a second buy of the same tier, and the selector
-	/// call then shows it again with the next price. With null, lvl stays unchanged.
+	/// call then shows it again with the next price. With null (tier 3) lvl is raised too, so the
+	/// bought tier shows no button again.
 	/// </summary>
 	void warna_putih (Transform rawimg, int skill_dex) {
 		if (rawimg != null) {
 			rawImg = rawimg.gameObject.GetComponent <RawImage>();
 			Color newColor = Color.white;
 			rawImg.color = newColor;
-			lvl [chr, skill_dex] += 4;
 		}
+		lvl [chr, skill_dex] += 4;
 		button.SetActive (false);
 	}
 

@@ -127,13 +127,13 @@ public class spell : MonoBehaviour
             this.enm.Add(enm);
         }
     }
-    void kunai_damage(GameObject en,
+    void kunai_damage(GameObject en, float damage,
         bool stunt)
     {
         // An enemy's name is its index into e_point.enm_animators.
         dex = int.Parse(en.transform.name);
         float health = e_point.enm_animators[dex].GetFloat("health");
-        health -= 25f;
+        health -= damage;
         if (stunt)
         {
             e_point.enm_animators[dex].SetBool("stunt", true);
@@ -157,7 +157,7 @@ public class spell : MonoBehaviour
                 float distance = Vector3.Distance(transform.position, enm.transform.position);
                 if (distance < 3.5f)
                 {
-                    kunai_damage(enm, stunt);
+                    kunai_damage(enm, damage, stunt);
                 }
             }
         }

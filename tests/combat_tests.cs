@@ -22,10 +22,31 @@ public class combat_tests
         Assert.Equal(2, Move.char_dex[5]);
         Assert.Equal(-1, Move.char_dex[2]);
         Assert.Equal(level_scene.hero_points[5], blue.position);
-        game.run(5);
+        game.run(1);
+        var v = Move.char_agents[2].velocity;
+        Assert.Equal(Mathf.Abs(v.x) + Mathf.Abs(v.z), game.hero(2).GetFloat("speed"), 3);
+        game.run(4);
         Assert.Equal(level_scene.hero_points[5], game.at(2));
         Assert.True(Move.point_colored[2].activeSelf);
         Assert.Equal(level_scene.hero_points[2], Move.point_colored[2].transform.position);
+    }
+
+    [Fact]
+    public void a_death_moves_the_selection_only_off_the_dead_hero_and_shows_the_new_picture()
+    {
+        game.play_with(2);
+        var blue = GameObject.Find("blue").transform;
+        game.hero(0).SetFloat("darah", 0);
+        game.run(0.1f);
+        Assert.Equal(level_scene.hero_points[2], blue.position);
+        Assert.True(game.shown("mage_pic(Clone)"));
+        Assert.False(game.shown("tank_pic(Clone)"));
+
+        game.hero(2).SetFloat("darah", 0);
+        game.run(0.1f);
+        Assert.Equal(level_scene.hero_points[1], blue.position);
+        Assert.True(game.shown("tank_pic(Clone)"));
+        Assert.False(game.shown("mage_pic(Clone)"));
     }
 
     [Fact]

@@ -128,4 +128,27 @@ public class level_tests
         Assert.True(game.shown("wave"));
         Assert.Equal(0, e_point.deads);
     }
+
+    [Fact]
+    public void levels_6_and_7_finish_after_their_last_wave()
+    {
+        game.start(6);
+        game.press("play");
+        e_point.deads = 158;
+        game.run(0.6f);
+        Assert.True(game.shown("finish"));
+
+        game.start(7);
+        game.press("play");
+        game.run(0.6f);
+        e_point.deads = 158;
+        game.run(0.6f);
+        Assert.False(game.shown("finish"));
+        Assert.Equal("Final", game.text("num_wave"));
+        game.press("play");
+        game.run(0.6f);
+        e_point.deads = 188;
+        game.run(0.6f);
+        Assert.True(game.shown("finish"));
+    }
 }

@@ -35,6 +35,11 @@ public class shop_tests
         game.press("buy");
         Assert.Equal(300, Move.coins);
         Assert.Equal(16.5f, Move.range_list[0]);
+        Move.coins = 550;
+        game.press("buy");
+        Assert.Equal(20, Move.range_list[0]);
+        game.press("range_3_mm");
+        Assert.False(game.shown("buy"));
         game.press("close");
         Assert.False(game.shown("0"));
         Assert.Equal(1f, Time.timeScale);

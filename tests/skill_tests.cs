@@ -35,7 +35,7 @@ public class team_skill_tests
         Assert.False(game.shown("area"));
         Assert.Equal(125, Move.energy);
         Assert.Equal(15, Move.skill_time[0, 4]);
-        Assert.Contains(25f, game.health_drops(1));
+        Assert.Contains(40f, game.health_drops(1));
         Assert.True(game.anim(target).GetBool("stunt"));
     }
 
@@ -191,7 +191,7 @@ public class hero_skill_tests
         game.tap(target.transform.position);
         Assert.Equal(128, Move.energy);
         Assert.Equal(12, Move.skill_time[2, 0]);
-        Assert.Contains(25f, game.health_drops(1));
+        Assert.Contains(40f, game.health_drops(1));
         Assert.True(game.anim(target).GetBool("stunt"));
     }
 

@@ -18,6 +18,7 @@ namespace UnityEngine
         class invoke_call
         {
             public MonoBehaviour target;
+            public string name;
             public Action call;
             public double due;
             public float rate;
@@ -394,8 +395,10 @@ namespace UnityEngine
                 return;
             }
             var call = (Action)Delegate.CreateDelegate(typeof(Action), target, method);
-            invokes.Add(new invoke_call { target = target, call = () => guarded(target, name, call), due = clock + delay, rate = rate });
+            invokes.Add(new invoke_call { target = target, name = name, call = () => guarded(target, name, call), due = clock + delay, rate = rate });
         }
+
+        internal static void cancel(MonoBehaviour target, string name) => invokes.RemoveAll(i => i.target == target && i.name == name);
 
         /// <summary>Due calls in time order; they go on while the object is inactive and stop once it is destroyed.</summary>
         static void run_invokes()

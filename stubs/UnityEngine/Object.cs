@@ -137,6 +137,8 @@ namespace UnityEngine
         public void InvokeRepeating(string methodName, float time, float repeatRate) =>
             Engine.schedule(this, methodName, time, repeatRate);
 
+        public void CancelInvoke(string methodName) => Engine.cancel(this, methodName);
+
         internal override void engine_awake() => Engine.message(this, "Awake");
         internal override void engine_enable() => Engine.message(this, "OnEnable");
         internal override void engine_disable() => Engine.message(this, "OnDisable");
