@@ -510,14 +510,12 @@ public class Move : MonoBehaviour
         if (regen_time == 0)
         {
             regen_timer.enabled = false;
-            Color newcol = Color.white;
-            regen_pic.color = newcol;
+            regen_pic.color = Color.white;
         }
         else
         {
             regen_time--;
-            Color newcol = Color.grey;
-            regen_pic.color = newcol;
+            regen_pic.color = Color.grey;
 
             regen_timer.enabled = true;
             regen_timer.text = regen_time.ToString();
@@ -814,9 +812,7 @@ public class Move : MonoBehaviour
                     // before that call.
                     et = skill_ins.GetComponent<EventTrigger>();
                     et_list[i, j] = et;
-                    int ix = i;
-                    int jx = j;
-                    skill_finder(skill_ins.transform.name, ix,jx);
+                    skill_finder(skill_ins.transform.name, i, j);
                     skill_ins.transform.SetParent(canva.transform, false);
                     skill_can[i, j] = skill_ins;
                     if(skill_ins.transform.name == "sp_can(Clone)")

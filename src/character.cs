@@ -277,8 +277,7 @@ public class character : MonoBehaviour {
                 else
                 {
                     is_shield = false;
-                    int qw = anim.GetInteger("armor");
-                    anim.SetInteger("armor", qw - 50);
+                    anim.SetInteger("armor", anim.GetInteger("armor") - 50);
                 }
             }
 
@@ -399,7 +398,6 @@ public class character : MonoBehaviour {
                 // damage bonus, e.g. 10 + 5 = 15.
                 if (enm_anim.GetBool("powerup"))
                 {
-                    int sha = slash_damage / 2;
                     enm_anim.SetFloat("health", enm_health - 15);
                 }
                 else
@@ -977,9 +975,7 @@ public class character : MonoBehaviour {
         Move.skill_explosion = skill_exp;
         skill_shoot.SetActive(true);
         skill_shoot.transform.position = new Vector3(transform.position.x, transform.position.y + 1.5f, transform.position.z);
-        int asd = anim.GetInteger("armor");
-
-        anim.SetInteger("armor", asd + 50);
+        anim.SetInteger("armor", anim.GetInteger("armor") + 50);
     }
 	/// <summary>
 	/// Binds hero 1's skill buttons by the name of the skill object in each of its five slots.
@@ -998,12 +994,9 @@ public class character : MonoBehaviour {
                     Move.et_list[0, i].triggers.Add(entry);
                     speedy_ef = transform.GetChild(1).gameObject;
                     InvokeRepeating("speedy_time", 0, 1f);
-                    // i is copied to j, so each listener keeps its own slot rather than the loop's
-                    // last value.
-                    int j = i;
                     // skill_index[1, *] stores the speed button's hero row and slot, which
                     // unspeedy uses.
-                    skill_index[1, 0] = 0;skill_index[1, 1] = j;
+                    skill_index[1, 0] = 0;skill_index[1, 1] = i;
                 }
                 else if (char_manager.skill[0, i].name == "armor_can")
                 {
@@ -1015,6 +1008,8 @@ public class character : MonoBehaviour {
                 else if (char_manager.skill[0, i].name == "bigpunch_can")
                 {
                     entry.callback.AddListener((data) => { bigpnc(); });
+                    // i is copied to j, so each listener keeps its own slot rather than the loop's
+                    // last value.
                     int j = i;
                     entry.callback.AddListener((data) => { skill_timer(0, j); });
                     Move.et_list[0, i].triggers.Add(entry);
@@ -1050,12 +1045,11 @@ public class character : MonoBehaviour {
                 else if (char_manager.skill[0, i].name == "range_can")
                 {
                     entry.callback.AddListener((data) => { extra_range(); });
-                    int j = i;
                     dedamge_ef = transform.GetChild(0).gameObject;
                     Move.et_list[0, i].triggers.Add(entry);
                     // skill_index[0, *] stores the range button's hero row and slot, which unrange
                     // uses.
-                    InvokeRepeating("skilling_time", 0, 1f);int jj = i; skill_index[0, 0] = 0; skill_index[0, 1] = jj;
+                    InvokeRepeating("skilling_time", 0, 1f); skill_index[0, 0] = 0; skill_index[0, 1] = i;
                 }
                 else if(char_manager.skill[0,i].name== "shield_can")
                 {
@@ -1085,7 +1079,7 @@ public class character : MonoBehaviour {
                     Move.et_list[1, i].triggers.Add(entry);
                     speedy_ef = transform.GetChild(1).gameObject;
                     InvokeRepeating("speedy_time", 0, 1f);
-                    int j = i; skill_index[1, 0] = 1; skill_index[1, 1] = j;
+                    skill_index[1, 0] = 1; skill_index[1, 1] = i;
                 }
                 else if (char_manager.skill[1, i].name == "armor_can")
                 {
@@ -1104,10 +1098,9 @@ public class character : MonoBehaviour {
                 else if (char_manager.skill[1, i].name == "range_can")
                 {
                     entry.callback.AddListener((data) => { extra_range(); });
-                    int j = i;
                     dedamge_ef = transform.GetChild(0).gameObject;
                     Move.et_list[1, i].triggers.Add(entry);
-                    InvokeRepeating("skilling_time", 0, 1f);int jj = i; skill_index[0, 0] = 1; skill_index[0, 1] = jj;
+                    InvokeRepeating("skilling_time", 0, 1f); skill_index[0, 0] = 1; skill_index[0, 1] = i;
                 }
                 else if (char_manager.skill[1, i].name == "fireball_can")
                 {
@@ -1168,7 +1161,7 @@ public class character : MonoBehaviour {
                     Move.et_list[2, i].triggers.Add(entry);
                     speedy_ef = transform.GetChild(1).gameObject;
                     InvokeRepeating("speedy_time", 0, 1f);
-                    int j = i; skill_index[1, 0] = 2; skill_index[1, 1] = j;
+                    skill_index[1, 0] = 2; skill_index[1, 1] = i;
                 }
                 else if (char_manager.skill[2, i].name == "armor_can")
                 {
@@ -1187,10 +1180,9 @@ public class character : MonoBehaviour {
                 else if (char_manager.skill[2, i].name == "range_can")
                 {
                     entry.callback.AddListener((data) => { extra_range(); });
-                    int j= i;
                     dedamge_ef = transform.GetChild(0).gameObject;
                     Move.et_list[2, i].triggers.Add(entry);
-                    InvokeRepeating("skilling_time", 0, 1f);int jj = i; skill_index[0, 0] = 2; skill_index[0, 1] = jj;
+                    InvokeRepeating("skilling_time", 0, 1f); skill_index[0, 0] = 2; skill_index[0, 1] = i;
                 }
                 else if (char_manager.skill[2, i].name == "fireball_can")
                 {

@@ -89,8 +89,7 @@ public class enemy : MonoBehaviour
                 }
                 else
                 {
-                    float scope = speed;
-                    agent.speed = scope / 2;
+                    agent.speed = speed / 2;
                     if (Vector3.Distance(transform.position, Move.slowmo_pos) < 3.2f)
                     {
                         anim.SetBool("slowed", false);
@@ -169,9 +168,7 @@ public class enemy : MonoBehaviour
         // Drains 3 health every 0.3 s while the tag is "enemy_slowed", about 10 per second.
         if (transform.tag=="enemy_slowed")
         {
-            float health_l = anim.GetFloat("health");
-            health_l = health_l-3;
-            anim.SetFloat("health",health_l);
+            anim.SetFloat("health", anim.GetFloat("health") - 3);
         }
     }
     void unstunt()

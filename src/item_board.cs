@@ -377,8 +377,7 @@ public class item_board : MonoBehaviour {
 	void armor_tank (int armor, int health) {
 		armor_item (armor);
 		Move.health_plus [chr] = health;
-		float tmphealth = Move.char_animators [chr].GetFloat ("darah");
-		Move.char_animators [chr].SetFloat ("darah", tmphealth + health);
+		Move.char_animators [chr].SetFloat ("darah", Move.char_animators [chr].GetFloat ("darah") + health);
 	}
 
 	/// <summary>
@@ -390,8 +389,7 @@ public class item_board : MonoBehaviour {
 	void warna_putih (Transform rawimg, int skill_dex) {
 		if (rawimg != null) {
 			rawImg = rawimg.gameObject.GetComponent <RawImage>();
-			Color newColor = Color.white;
-			rawImg.color = newColor;
+			rawImg.color = Color.white;
 		}
 		lvl [chr, skill_dex] += 4;
 		button.SetActive (false);

@@ -13,7 +13,6 @@ public class spell : MonoBehaviour
     public float damage;
     public bool range_damage;
     public GameObject fireball_explode;
-    private float damage_plus;
     private int char_dex, sec;
 
     List<GameObject> enm = new List<GameObject>();
@@ -283,9 +282,8 @@ public class spell : MonoBehaviour
                         dex = int.Parse(hit.transform.name);
                         // Damage is the base plus the caster's bonus; for example, 10 plus 5 gives
                         // 15.
-                        damage_plus = damage + Move.damage_plus[char_dex];
                         float health = e_point.enm_animators[dex].GetFloat("health");
-                        health -= damage_plus;
+                        health -= damage + Move.damage_plus[char_dex];
                         e_point.enm_animators[dex].SetFloat("health", health);
                     }
                     gameObject.SetActive(false);
