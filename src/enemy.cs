@@ -20,7 +20,7 @@ public class enemy : MonoBehaviour
     float distance_spell;
     BoxCollider bx_spell;
     ParticleSystem ps_spell;
-    bool dead, ispalyer, sekali1, sekali2, sekali3,show, st;
+    bool dead, isplayer, sekali1, sekali2, sekali3,show, st;
     bool isstunt, sek_stunt;
     bool slowed;
     byte att_controll;
@@ -28,10 +28,10 @@ public class enemy : MonoBehaviour
     GameObject healthbar;
     int index;
     int target_index;
-    Transform hh;
+    Transform health_img;
     float range = 300;
     bool  sek = true;
-    GameObject dis_object, nearsetEnemy;
+    GameObject dis_object, nearest_char;
     public BoxCollider box;
     public int coins_get;
     void Start()
@@ -46,7 +46,7 @@ public class enemy : MonoBehaviour
         e_point.enm_healthbar[index].transform.eulerAngles = new Vector3(0, -86.743f, 0);
         e_point.enm_healthbar[index].transform.tag = "Finish";
         e_point.enm_healthbar[index].SetActive(false);
-        hh = e_point.enm_healthbar[index].transform.GetChild(0).GetChild(0);
+        health_img = e_point.enm_healthbar[index].transform.GetChild(0).GetChild(0);
         speed = agent.speed;
         Invoke("anim_char_list", 0.5f);
         InvokeRepeating("slowed_damage", 0, 0.3f);
@@ -72,7 +72,7 @@ public class enemy : MonoBehaviour
             e_point.enm_healthbar[index].transform.eulerAngles = new Vector3(0, -86.743f, 0);
             e_point.enm_healthbar[index].transform.tag = "Finish";
             e_point.enm_healthbar[index].SetActive(false);
-            hh = e_point.enm_healthbar[index].transform.GetChild(0).GetChild(0);
+            health_img = e_point.enm_healthbar[index].transform.GetChild(0).GetChild(0);
         }
         health_bar();
         if (!dead)
@@ -110,7 +110,7 @@ public class enemy : MonoBehaviour
             if (anim.GetFloat("health") < current_h)
             {
                 current_h = anim.GetFloat("health");
-                hh.localScale = new Vector3(current_h / health, 1, 1);
+                health_img.localScale = new Vector3(current_h / health, 1, 1);
                 e_point.enm_healthbar[index].SetActive(true);
                 if (!show)
                 {
@@ -239,7 +239,7 @@ public class enemy : MonoBehaviour
         // last saw a Player, and the nearest character is closer than 4 units.
         if (anim.GetCurrentAnimatorStateInfo(0).IsTag("att") || anim.GetCurrentAnimatorStateInfo(0).IsTag("ninja_att"))
         {
-            if (ispalyer && nearsetEnemy != null && Vector3.Distance(transform.position, nearsetEnemy.transform.position) < 4)
+            if (isplayer && nearest_char != null && Vector3.Distance(transform.position, nearest_char.transform.position) < 4)
             {
                 float dr = Move.char_animators[target_index].GetFloat("darah");
                 int arr = Move.char_animators[target_index].GetInteger("armor");
@@ -252,9 +252,9 @@ public class enemy : MonoBehaviour
                     // Armour is a percentage reduction: with damage 20 and armour 25, the factor
                     // is (100-25)/100 = 0.75 and 15 health is removed. Armour above 100 gives a
                     // negative factor, which would heal the target.
-                    float ackto = 100 - arr;
-                    ackto = ackto / 100;
-                    float dr_cor = damage * ackto;
+                    float factor = 100 - arr;
+                    factor = factor / 100;
+                    float dr_cor = damage * factor;
                     Debug.Log(dr_cor);
                     Move.char_animators[target_index].SetFloat("darah", dr - dr_cor);
                 }
@@ -295,41 +295,41 @@ public class enemy : MonoBehaviour
     {
         RaycastHit hit;
         // The ray starts 3 units below and 0.3 units ahead of the pivot; a miss within 30 units
-        // leaves ispalyer at its previous value.
+        // leaves isplayer at its previous value.
         if(Physics.Raycast(new Vector3(transform.position.x, transform.position.y - 3, transform.position.z + 0.3f), transform.forward,out hit, 30))
         {
             if (hit.transform.tag == "Player")
             {
-                ispalyer = true;
+                isplayer = true;
             }
             else
             {
-                ispalyer = false;
+                isplayer = false;
             }
         }
     }
     void nearest_player()
     {
-        float nearestDistanceSqr = Mathf.Infinity;
-        nearsetEnemy = null;
-        // Null slots in the character array are skipped. The variable holds plain distance, not
-        // its square, and is compared with range (300) the same way.
+        float nearest_distance = Mathf.Infinity;
+        nearest_char = null;
+        // Null slots in the character array are skipped, and the nearest distance is compared with
+        // range (300).
         for (int i = 0; i < Move.created.Length; i++)
         {
             if (Move.created[i] != null)
             {
-                float distancescr = Vector3.Distance(transform.position, Move.created[i].transform.position);
-                if (distancescr < nearestDistanceSqr)
+                float distance = Vector3.Distance(transform.position, Move.created[i].transform.position);
+                if (distance < nearest_distance)
                 {
-                    nearestDistanceSqr = distancescr;
-                    nearsetEnemy = Move.created[i];
+                    nearest_distance = distance;
+                    nearest_char = Move.created[i];
                     target_index = i;
                 }
             }
         }
-        if (nearsetEnemy!=null&&nearestDistanceSqr<=range)
+        if (nearest_char!=null&&nearest_distance<=range)
         {
-            target_player = nearsetEnemy.transform;
+            target_player = nearest_char.transform;
         }
         else
         {
