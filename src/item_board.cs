@@ -396,26 +396,26 @@ public class item_board : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// Selector for one box. tmp is the tier (index / 4 + 1) and picks the price, which must match
+	/// Selector for one box. The tier (index / 4 + 1) picks the price, which must match
 	/// what purchase charges. Boxes above lvl are locked and ignored. lvl - index &lt;= 3 holds
 	/// only for the top unlocked row; lower rows are already bought, so they show their effect
 	/// without the buy button. Example: lvl 7 and index 3 give 4, so the button stays hidden.
 	/// </summary>
 	public void armor_tank (int index) {
-		int cs = 300, tmp;
-		tmp = index / 4;
-		tmp++;
+		int price = 300, tier;
+		tier = index / 4;
+		tier++;
 		if (lvl [chr, 2] >= index) {
 			click_mark (index);
 			effect.text = eff [index];
 
 			if (lvl [chr, 2] - index <= 3) {
-				if (tmp == 2) {
-					cs = 400;
-				} else if (tmp == 3) {
-					cs = 550;
+				if (tier == 2) {
+					price = 400;
+				} else if (tier == 3) {
+					price = 550;
 				}
-				cost.text = cs.ToString ();
+				cost.text = price.ToString ();
 				idx = index;
 				button.SetActive (true);
 			} else {
@@ -428,19 +428,19 @@ public class item_board : MonoBehaviour {
 	/// Same rule as armor_tank(int), on column 0 with prices 250, 350, 500.
 	/// </summary>
 	public void attack_tank (int index) {
-		int cs = 250, tmp;
-		tmp = index / 4;
-		tmp++;
+		int price = 250, tier;
+		tier = index / 4;
+		tier++;
 		if (lvl [chr, 0] >= index) {
 			click_mark (index);
 			effect.text = eff [index];
 			if (lvl [chr, 0] - index <= 3) {
-				if (tmp == 2) {
-					cs = 350;
-				} else if (tmp == 3) {
-					cs = 500;
+				if (tier == 2) {
+					price = 350;
+				} else if (tier == 3) {
+					price = 500;
 				}
-				cost.text = cs.ToString ();
+				cost.text = price.ToString ();
 				idx = index;
 				button.SetActive (true);
 			} else {
@@ -453,19 +453,19 @@ public class item_board : MonoBehaviour {
 	/// Same rule on column 1 with prices 250, 350, 500.
 	/// </summary>
 	public void speed_tank (int index) {
-		int cs = 250, tmp;
-		tmp = index / 4;
-		tmp++;
+		int price = 250, tier;
+		tier = index / 4;
+		tier++;
 		if (lvl [chr, 1] >= index) {
 			click_mark (index);
 			effect.text = eff [index];
 			if (lvl [chr, 1] - index <= 3) {
-				if (tmp == 2) {
-					cs = 350;
-				} else if (tmp == 3) {
-					cs = 500;
+				if (tier == 2) {
+					price = 350;
+				} else if (tier == 3) {
+					price = 500;
 				}
-				cost.text = cs.ToString ();
+				cost.text = price.ToString ();
 				idx = index;
 				button.SetActive (true);
 			} else {
@@ -478,19 +478,19 @@ public class item_board : MonoBehaviour {
 	/// Same rule on column 3 with prices 300, 400, 550.
 	/// </summary>
 	public void attspeed_tank (int index) {
-		int cs = 300, tmp;
-		tmp = index / 4;
-		tmp++;
+		int price = 300, tier;
+		tier = index / 4;
+		tier++;
 		if (lvl [chr, 3] >= index) {
 			click_mark (index);
 			effect.text = eff [index];
 			if (lvl [chr, 3] - index <= 3) {
-				if (tmp == 2) {
-					cs = 400;
-				} else if (tmp == 3) {
-					cs = 550;
+				if (tier == 2) {
+					price = 400;
+				} else if (tier == 3) {
+					price = 550;
 				}
-				cost.text = cs.ToString ();
+				cost.text = price.ToString ();
 				idx = index;
 				button.SetActive (true);
 			} else {
@@ -503,19 +503,19 @@ public class item_board : MonoBehaviour {
 	/// Same rule on column 3 with prices 300, 400, 550.
 	/// </summary>
 	public void armor_mage (int index) {
-		int cs = 300, tmp;
-		tmp = index / 4;
-		tmp++;
+		int price = 300, tier;
+		tier = index / 4;
+		tier++;
 		if (lvl [chr, 3] >= index) {
 			click_mark (index);
 			effect.text = eff [index];
 			if (lvl [chr, 3] - index <= 3) {
-				if (tmp == 2) {
-					cs = 400;
-				} else if (tmp == 3) {
-					cs = 550;
+				if (tier == 2) {
+					price = 400;
+				} else if (tier == 3) {
+					price = 550;
 				}
-				cost.text = cs.ToString ();
+				cost.text = price.ToString ();
 				idx = index;
 				button.SetActive (true);
 			} else {
@@ -528,19 +528,19 @@ public class item_board : MonoBehaviour {
 	/// Same rule on column 0 with prices 250, 350, 500.
 	/// </summary>
 	public void attack_mage (int index) {
-		int cs = 250, tmp;
-		tmp = index / 4;
-		tmp++;
+		int price = 250, tier;
+		tier = index / 4;
+		tier++;
 		if (lvl [chr, 0] >= index) {
 			click_mark (index);
 			effect.text = eff [index];
 			if (lvl [chr, 0] - index <= 3) {
-				if (tmp == 2) {
-					cs = 350;
-				} else if (tmp == 3) {
-					cs = 500;
+				if (tier == 2) {
+					price = 350;
+				} else if (tier == 3) {
+					price = 500;
 				}
-				cost.text = cs.ToString ();
+				cost.text = price.ToString ();
 				idx = index;
 				button.SetActive (true);
 			} else {
@@ -553,19 +553,19 @@ public class item_board : MonoBehaviour {
 	/// Same rule on column 1 with prices 250, 350, 500.
 	/// </summary>
 	public void speed_mage (int index) {
-		int cs = 250, tmp;
-		tmp = index / 4;
-		tmp++;
+		int price = 250, tier;
+		tier = index / 4;
+		tier++;
 		if (lvl [chr, 1] >= index) {
 			click_mark (index);
 			effect.text = eff [index];
 			if (lvl [chr, 1] - index <= 3) {
-				if (tmp == 2) {
-					cs = 350;
-				} else if (tmp == 3) {
-					cs = 500;
+				if (tier == 2) {
+					price = 350;
+				} else if (tier == 3) {
+					price = 500;
 				}
-				cost.text = cs.ToString ();
+				cost.text = price.ToString ();
 				idx = index;
 				button.SetActive (true);
 			} else {
@@ -578,19 +578,19 @@ public class item_board : MonoBehaviour {
 	/// Same rule on column 2 with prices 300, 400, 550.
 	/// </summary>
 	public void cdreduct_mage (int index) {
-		int cs = 300, tmp;
-		tmp = index / 4;
-		tmp++;
+		int price = 300, tier;
+		tier = index / 4;
+		tier++;
 		if (lvl [chr, 2] >= index) {
 			click_mark (index);
 			effect.text = eff [index];
 			if (lvl [chr, 2] - index <= 3) {
-				if (tmp == 2) {
-					cs = 400;
-				} else if (tmp == 3) {
-					cs = 550;
+				if (tier == 2) {
+					price = 400;
+				} else if (tier == 3) {
+					price = 550;
 				}
-				cost.text = cs.ToString ();
+				cost.text = price.ToString ();
 				idx = index;
 				button.SetActive (true);
 			} else {
@@ -603,19 +603,19 @@ public class item_board : MonoBehaviour {
 	/// Same rule on column 2 with prices 300, 400, 550.
 	/// </summary>
 	public void armor_mm (int index) {
-		int cs = 300, tmp;
-		tmp = index / 4;
-		tmp++;
+		int price = 300, tier;
+		tier = index / 4;
+		tier++;
 		if (lvl [chr, 2] >= index) {
 			click_mark (index);
 			effect.text = eff [index];
 			if (lvl [chr, 2] - index <= 3) {
-				if (tmp == 2) {
-					cs = 400;
-				} else if (tmp == 3) {
-					cs = 550;
+				if (tier == 2) {
+					price = 400;
+				} else if (tier == 3) {
+					price = 550;
 				}
-				cost.text = cs.ToString ();
+				cost.text = price.ToString ();
 				idx = index;
 				button.SetActive (true);
 			} else {
@@ -628,19 +628,19 @@ public class item_board : MonoBehaviour {
 	/// Same rule on column 3 with prices 250, 350, 500.
 	/// </summary>
 	public void damage_mm (int index) {
-		int cs = 250, tmp;
-		tmp = index / 4;
-		tmp++;
+		int price = 250, tier;
+		tier = index / 4;
+		tier++;
 		if (lvl [chr, 3] >= index) {
 			click_mark (index);
 			effect.text = eff [index];
 			if (lvl [chr, 3] - index <= 3) {
-				if (tmp == 2) {
-					cs = 350;
-				} else if (tmp == 3) {
-					cs = 500;
+				if (tier == 2) {
+					price = 350;
+				} else if (tier == 3) {
+					price = 500;
 				}
-				cost.text = cs.ToString ();
+				cost.text = price.ToString ();
 				idx = index;
 				button.SetActive (true);
 			} else {
@@ -653,19 +653,19 @@ public class item_board : MonoBehaviour {
 	/// Same rule on column 1 with prices 250, 350, 500.
 	/// </summary>
 	public void speed_mm (int index) {
-		int cs = 250, tmp;
-		tmp = index / 4;
-		tmp++;
+		int price = 250, tier;
+		tier = index / 4;
+		tier++;
 		if (lvl [chr, 1] >= index) {
 			click_mark (index);
 			effect.text = eff [index];
 			if (lvl [chr, 1] - index <= 3) {
-				if (tmp == 2) {
-					cs = 350;
-				} else if (tmp == 3) {
-					cs = 500;
+				if (tier == 2) {
+					price = 350;
+				} else if (tier == 3) {
+					price = 500;
 				}
-				cost.text = cs.ToString ();
+				cost.text = price.ToString ();
 				idx = index;
 				button.SetActive (true);
 			} else {
@@ -678,19 +678,19 @@ public class item_board : MonoBehaviour {
 	/// Same rule on column 0 with prices 300, 400, 550.
 	/// </summary>
 	public void range_mm (int index) {
-		int cs = 300, tmp;
-		tmp = index / 4;
-		tmp++;
+		int price = 300, tier;
+		tier = index / 4;
+		tier++;
 		if (lvl [chr, 0] >= index) {
 			effect.text = eff [index];
 			click_mark (index);
 			if (lvl [chr, 0] - index <= 3) {
-				if (tmp == 2) {
-					cs = 400;
-				} else if (tmp == 3) {
-					cs = 550;
+				if (tier == 2) {
+					price = 400;
+				} else if (tier == 3) {
+					price = 550;
 				}
-				cost.text = cs.ToString ();
+				cost.text = price.ToString ();
 				idx = index;
 				button.SetActive (true);
 			} else {
