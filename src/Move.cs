@@ -306,10 +306,10 @@ public class Move : MonoBehaviour
         coins_txt.text = coins.ToString();
 
         //Mengatur posisi energy bar sesuai energy
-        float pr = energy / 150f;
-        float ab = pr * 362f;
-        float ba = 562f - ab;
-        energy_bar.position = new Vector3(enr.position.x - ba, enr.position.y);
+        float fill = energy / 150f;
+        float fill_width = fill * 362f;
+        float shift = 562f - fill_width;
+        energy_bar.position = new Vector3(enr.position.x - shift, enr.position.y);
 
         //Nenyimpen ke animator kl karakter jalan
         if (!character.dead_c1)

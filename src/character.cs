@@ -27,7 +27,7 @@ public class character : MonoBehaviour {
     public UnityEngine.AI.NavMeshAgent agent_char;
      byte shooted;
 
-    GameObject health_bar_, speedy_ef, dedamge_ef;
+    GameObject health_bar_, speedy_ef, dec_damage_ef;
     Transform health_img;
     float cc;
     public static bool dead_c1, dead_c2, dead_c3;
@@ -210,16 +210,16 @@ public class character : MonoBehaviour {
             // transition gives one shot. shooting and slash set it back to 0.
             if (anim.GetCurrentAnimatorStateInfo(0).IsTag("trans"))
             {
-                int ai = anim.GetInteger("type");
+                int att_type = anim.GetInteger("type");
                 shooted++;
                 // Attack type 0 fires a projectile, type 1 is a melee slash.
-                if (ai == 0)
+                if (att_type == 0)
                 {
                     if (shooted < 2)
                     {
                         Invoke("shooting", 0.6f);
                     }
-                }else if (ai == 1)
+                }else if (att_type == 1)
                 {
                     if (shooted < 2)
                     {
@@ -338,14 +338,14 @@ public class character : MonoBehaviour {
     /// </summary>
     void health()
     {
-        float really_health=health_num + Move.health_plus[cr];
+        float max_health=health_num + Move.health_plus[cr];
         float current_health=anim.GetFloat("darah");
-        if (current_health > really_health){
-            anim.SetFloat("darah",really_health);
-            current_health = really_health;
+        if (current_health > max_health){
+            anim.SetFloat("darah",max_health);
+            current_health = max_health;
         }
         // The bar width is the health fraction, e.g. 30 of 60 gives 0.5.
-        health_img.localScale = new Vector3(current_health / really_health, 1f, 1f);
+        health_img.localScale = new Vector3(current_health / max_health, 1f, 1f);
         // At zero or below, the tag becomes "Finish", the death animation starts and the object is
         // destroyed after 5 s. The static dead flag for this hero number is set.
         if (current_health<=0)
@@ -688,17 +688,17 @@ public class character : MonoBehaviour {
     {
         Move.just_clicked = true;
         Invoke("unclick", 0.1f);
-        if (!dedamge_ef.active)
+        if (!dec_damage_ef.active)
         {
             Move.energy -= 30;
-            dedamge_ef.SetActive(true);
+            dec_damage_ef.SetActive(true);
             anim.SetBool("50damage", true);
             Invoke("un_dec_damage", 25f);
         }
     }
     void un_dec_damage()
     {
-        dedamge_ef.SetActive(false);
+        dec_damage_ef.SetActive(false);
         anim.SetBool("50damage", false);
         Move.armor_progress.localScale = new Vector3(0f, 1, 1);
     }
@@ -709,7 +709,7 @@ public class character : MonoBehaviour {
     /// </summary>
     void armor_time()
     {
-        if (dedamge_ef.active)
+        if (dec_damage_ef.active)
         {
             decdamTime++;
             Move.armor_progress.localScale = new Vector3(decdamTime / 5f, 1, 1);
@@ -726,7 +726,7 @@ public class character : MonoBehaviour {
     /// </summary>
     void skilling_time()
     {
-        if (dedamge_ef.active)
+        if (dec_damage_ef.active)
         {
             decdamTime++;
             Debug.Log(Move.range_progress.name);
@@ -794,7 +794,7 @@ public class character : MonoBehaviour {
     {
         Move.energy -= 10;
         Move.range_list[cr] *= 2;
-        dedamge_ef.SetActive(true);
+        dec_damage_ef.SetActive(true);
         Invoke("unrange", 5f);
     }
     void unrange()
@@ -802,7 +802,7 @@ public class character : MonoBehaviour {
         // Starts the range button's cooldown from the slot saved in skill_index[0, *].
         time(skill_index[0, 0], skill_index[0, 1]);
         Move.range_list[cr] /= 2;
-        dedamge_ef.SetActive(false);
+        dec_damage_ef.SetActive(false);
         Move.range_progress.localScale = new Vector3(0f, 1, 1);
     }
 
@@ -1002,7 +1002,7 @@ public class character : MonoBehaviour {
                 {
                     entry.callback.AddListener((data) => { dec_damage(); });
                     Move.et_list[0, i].triggers.Add(entry);
-                    dedamge_ef = transform.GetChild(0).gameObject;
+                    dec_damage_ef = transform.GetChild(0).gameObject;
                     InvokeRepeating("armor_time", 0, 1f);
                 }
                 else if (char_manager.skill[0, i].name == "bigpunch_can")
@@ -1045,7 +1045,7 @@ public class character : MonoBehaviour {
                 else if (char_manager.skill[0, i].name == "range_can")
                 {
                     entry.callback.AddListener((data) => { extra_range(); });
-                    dedamge_ef = transform.GetChild(0).gameObject;
+                    dec_damage_ef = transform.GetChild(0).gameObject;
                     Move.et_list[0, i].triggers.Add(entry);
                     // skill_index[0, *] stores the range button's hero row and slot, which unrange
                     // uses.
@@ -1085,7 +1085,7 @@ public class character : MonoBehaviour {
                 {
                     entry.callback.AddListener((data) => { dec_damage(); });
                     Move.et_list[1, i].triggers.Add(entry);
-                    dedamge_ef = transform.GetChild(0).gameObject;
+                    dec_damage_ef = transform.GetChild(0).gameObject;
                     InvokeRepeating("armor_time", 0, 1f);
                 }
                 else if (char_manager.skill[1, i].name == "bigpunch_can")
@@ -1098,7 +1098,7 @@ public class character : MonoBehaviour {
                 else if (char_manager.skill[1, i].name == "range_can")
                 {
                     entry.callback.AddListener((data) => { extra_range(); });
-                    dedamge_ef = transform.GetChild(0).gameObject;
+                    dec_damage_ef = transform.GetChild(0).gameObject;
                     Move.et_list[1, i].triggers.Add(entry);
                     InvokeRepeating("skilling_time", 0, 1f); skill_index[0, 0] = 1; skill_index[0, 1] = i;
                 }
@@ -1167,7 +1167,7 @@ public class character : MonoBehaviour {
                 {
                     entry.callback.AddListener((data) => { dec_damage(); });
                     Move.et_list[2, i].triggers.Add(entry);
-                    dedamge_ef = transform.GetChild(0).gameObject;
+                    dec_damage_ef = transform.GetChild(0).gameObject;
                     InvokeRepeating("armor_time", 0, 1f);
                 }
                 else if (char_manager.skill[2, i].name == "bigpunch_can")
@@ -1180,7 +1180,7 @@ public class character : MonoBehaviour {
                 else if (char_manager.skill[2, i].name == "range_can")
                 {
                     entry.callback.AddListener((data) => { extra_range(); });
-                    dedamge_ef = transform.GetChild(0).gameObject;
+                    dec_damage_ef = transform.GetChild(0).gameObject;
                     Move.et_list[2, i].triggers.Add(entry);
                     InvokeRepeating("skilling_time", 0, 1f); skill_index[0, 0] = 2; skill_index[0, 1] = i;
                 }

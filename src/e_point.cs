@@ -35,7 +35,7 @@ public class e_point : MonoBehaviour
     /// spawned enemy.
     /// </summary>
     public static int deads;
-    private GameObject skrt;
+    private GameObject healthbar_spawn;
     private GameObject brah;
     /// <summary>
     /// Size of the health-bar and animator arrays. It must be at least the total number of enemies
@@ -266,11 +266,11 @@ public class e_point : MonoBehaviour
         }
 
         // The bar is placed 20 units below this object, not at the enemy.
-        if (health_pool.TryGetNextObject(new Vector3(transform.position.x, transform.position.y - 20, transform.position.z), transform.rotation, out skrt))
+        if (health_pool.TryGetNextObject(new Vector3(transform.position.x, transform.position.y - 20, transform.position.z), transform.rotation, out healthbar_spawn))
         {
             // Slot i matches the enemy named i. It overflows if more enemies spawn than jumlah_enm
             // allows.
-            enm_healthbar[i] = skrt;
+            enm_healthbar[i] = healthbar_spawn;
         }
     }
 

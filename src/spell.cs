@@ -16,7 +16,7 @@ public class spell : MonoBehaviour
     private int char_dex, sec;
 
     List<GameObject> enm = new List<GameObject>();
-    GameObject exlosion, fireball_ex;
+    GameObject explosion, fireball_ex;
     Vector3 char_trans;
     bool sekali, ex, sek, is_shield, sekal;
     int dex;
@@ -224,14 +224,14 @@ public class spell : MonoBehaviour
                     // The name selects the explosion pool, from index 0 to 5.
                     if (transform.name == "1")
                     {
-                        if (Move.explodes[0].TryGetNextObject(transform.position, transform.rotation, out exlosion))
+                        if (Move.explodes[0].TryGetNextObject(transform.position, transform.rotation, out explosion))
                         {
                             Invoke("unactive_explode", 0.5f);
                         }
                     }
                     else if (transform.name == "2")
                     {
-                        if (Move.explodes[1].TryGetNextObject(transform.position, transform.rotation, out exlosion))
+                        if (Move.explodes[1].TryGetNextObject(transform.position, transform.rotation, out explosion))
                         {
                             Invoke("unactive_explode", 0.5f);
                         }
@@ -239,28 +239,28 @@ public class spell : MonoBehaviour
                     }
                     else if (transform.name == "3")
                     {
-                        if (Move.explodes[2].TryGetNextObject(transform.position, transform.rotation, out exlosion))
+                        if (Move.explodes[2].TryGetNextObject(transform.position, transform.rotation, out explosion))
                         {
                             Invoke("unactive_explode", 0.5f);
                         }
                     }
                     else if (transform.name == "cr4")
                     {
-                        if (Move.explodes[3].TryGetNextObject(transform.position, transform.rotation, out exlosion))
+                        if (Move.explodes[3].TryGetNextObject(transform.position, transform.rotation, out explosion))
                         {
                             Invoke("unactive_explode", 0.5f);
                         }
                     }
                     else if (transform.name == "cr5")
                     {
-                        if (Move.explodes[4].TryGetNextObject(transform.position, transform.rotation, out exlosion))
+                        if (Move.explodes[4].TryGetNextObject(transform.position, transform.rotation, out explosion))
                         {
                             Invoke("unactive_explode", 0.5f);
                         }
                     }
                     else if (transform.name == "cr6")
                     {
-                        if (Move.explodes[5].TryGetNextObject(transform.position, transform.rotation, out exlosion))
+                        if (Move.explodes[5].TryGetNextObject(transform.position, transform.rotation, out explosion))
                         {
                             Invoke("unactive_explode", 0.5f);
                         }
@@ -269,9 +269,9 @@ public class spell : MonoBehaviour
                     {
                         // The fireball uses the shared explosion and area damage instead of
                         // hitting one target.
-                        exlosion = Move.skill_explosion;
-                        exlosion.SetActive(true);
-                        exlosion.transform.position = transform.position;
+                        explosion = Move.skill_explosion;
+                        explosion.SetActive(true);
+                        explosion.transform.position = transform.position;
                         enm_distance(25f, false);
                         Invoke("unactive_explode", 0.5f);
                     }
@@ -326,7 +326,7 @@ public class spell : MonoBehaviour
     void unactive_explode()
     {
         ex = false;
-        exlosion.SetActive(false);
+        explosion.SetActive(false);
     }
     void unact_ex()
     {
