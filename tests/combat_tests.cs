@@ -2,7 +2,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-// J3 to J6: selecting and moving heroes, heroes and enemies fighting, energy pickups.
+// Selecting and moving heroes, heroes and enemies fighting, energy pickups.
 public class combat_tests
 {
     [Fact]

@@ -4,7 +4,7 @@ using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
-// J11: the two Lean Touch components, run through the engine stand-in's frame loop.
+// The two Lean Touch components, run through the engine stand-in's frame loop.
 public class lean_tests
 {
     public lean_tests()

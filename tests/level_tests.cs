@@ -2,7 +2,8 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-// J1, J2, J10 and the wave rules: the level scripts driven through the example's scene.
+// Level waves, the tutorial, the controls and the wave rules: the level scripts driven through the
+// example's scene.
 public class level_tests
 {
     [Fact]

@@ -2,7 +2,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
-// J9: the upgrade shop that a hero's picture opens.
+// The upgrade shop that a hero's picture opens.
 public class shop_tests
 {
     [Fact]

@@ -2,7 +2,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-// J7: the team skills that Move runs from the skill icons.
+// The team skills that Move runs from the skill icons.
 public class team_skill_tests
 {
     [Fact]
@@ -85,7 +85,7 @@ public class team_skill_tests
     }
 }
 
-// J8: the skills each hero binds to its own icons.
+// The skills each hero binds to its own icons.
 public class hero_skill_tests
 {
     [Fact]
