@@ -164,7 +164,7 @@ public class e_point : MonoBehaviour
     /// Marks every pickup position as free. gold_pos must already be allocated with one entry per
     /// colored point.
     /// </summary>
-    private void goldpos_delay()
+    private void goldpos_reset()
     {
         for (int  i = 0; i < gold_pos.Length; i++)
         {
@@ -553,7 +553,7 @@ public class e_point : MonoBehaviour
                 // Pickup slots are allocated only here. Levels that skip this leave gold_pos as it
                 // was.
                 gold_pos = new bool[Move.point_colored.Length];
-                goldpos_delay();
+                goldpos_reset();
 
                 // Delays are seconds of scaled time from the press of play.
                 Invoke(nameof(wave1_1_1), 5f);
