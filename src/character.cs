@@ -662,7 +662,7 @@ public class character : MonoBehaviour {
         speedyTime = 0f;
         Move.speedy_progress.localScale = new Vector3(0, 0, 0);
         // The cooldown starts when the boost ends, using the slot saved in skill_index[1, *].
-        time(skill_index[1, 0], skill_index[1, 1]);
+        skill_timer(skill_index[1, 0], skill_index[1, 1]);
     }
 
     /// <summary>
@@ -800,15 +800,10 @@ public class character : MonoBehaviour {
     void unrange()
     {
         // Starts the range button's cooldown from the slot saved in skill_index[0, *].
-        time(skill_index[0, 0], skill_index[0, 1]);
+        skill_timer(skill_index[0, 0], skill_index[0, 1]);
         Move.range_list[cr] /= 2;
         dec_damage_ef.SetActive(false);
         Move.range_progress.localScale = new Vector3(0f, 1, 1);
-    }
-
-    void time(int i,int j)
-    {
-        Move.skill_time[i, j] = char_manager.skill_time[i, j];
     }
 
     /// <summary>
